@@ -30,6 +30,8 @@ public class PlatformScript : MonoBehaviour {
             incrementalPlatformSpeed = 0.325f * GameController.instance.platformCounter;
         }
 
+        GameController.instance.platformCounter++;
+
         // Spawn interval is the time to travel 50 units; e.g. difficulty 2 with counter 20 gives
         // 50 / (15 + 5.7) ≈ 2.42 seconds. Difficulty outside 1 to 3 leaves both speeds at their
         // inspector values, and if they sum to zero the interval is infinite.
