@@ -93,8 +93,8 @@ public static class Levels
         foreach (FieldInfo field in typeof(PlatformSpawnManager).GetFields().Where(f => f.Name.EndsWith("Platform")))
         {
             GameObject platform = new GameObject(field.Name);
-            platform.AddComponent<PlatformScript>();
             Engine.Prefab(platform);
+            platform.AddComponent<PlatformScript>();
             field.SetValue(course, platform);
         }
         return course;

@@ -10,7 +10,7 @@ public class PlatformScript : MonoBehaviour {
     /// Speed is fixed at spawn: a base per difficulty plus a bonus growing with platforms already
     /// counted.
     /// </summary>
-    void Start ()
+    void Awake ()
     {
         if (GameController.instance.gameDifficulty == 1)
         {

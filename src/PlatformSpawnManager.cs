@@ -70,8 +70,8 @@ public class PlatformSpawnManager : MonoBehaviour {
             if (rand == 0)
             {
                 Instantiate(LeftBluePlatform, new Vector3(0, 0, 50f), Quaternion.identity);
-                // The interval is read after this platform's Start has set it, which happens
-                // before the wait finishes.
+                // The interval is read after this platform's Awake has set it, which happens
+                // inside Instantiate.
                 yield return new WaitForSeconds(GameController.instance.platformSpawnTime);
                 ChangeRotation(); //Change Rotation
                 // A new coroutine is started instead of looping, so each spawn runs one more

@@ -28,8 +28,9 @@ public class PlatformTests : Scene
             PlatformScript first = Assert.Single(Platforms());
             Assert.Contains(first.gameObject.name, Allowed(difficulty));
             Assert.Equal(50, first.transform.position.z);
+            Assert.Equal(50 / Speed(first), game.platformSpawnTime);
 
-            Engine.RunFrames((int)(game.platformSpawnTime / Frame) - 1, Frame);
+            Engine.RunFrames((int)System.Math.Ceiling(game.platformSpawnTime / Frame) - 1, Frame);
             Assert.Single(Platforms());
             Assert.Equal(0, course.current_rotation);
             Engine.RunFrames(1, Frame);
@@ -69,7 +70,7 @@ public class PlatformTests : Scene
         Engine.RunFrames(40, Frame);
         Assert.Equal(12.2f, Speed(Platforms()[1]), 4);
         Assert.Equal(12, game.platformCounter);
-        Engine.RunFrames(7, Frame);
+        Engine.RunFrames(6, Frame);
         Assert.Contains(first, Platforms());
         Engine.RunFrames(1, Frame);
         Assert.DoesNotContain(first, Platforms());

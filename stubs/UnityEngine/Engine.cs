@@ -94,7 +94,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Takes a prefab the start built out of the scene, as an asset stays out of it.</summary>
+        /// <summary>Takes a prefab the start built out of the scene, as an asset stays out of it; scripts added to it then do not wake.</summary>
         public static void Prefab(GameObject root)
         {
             scene.RemoveAll(root.family.Contains);

@@ -40,7 +40,10 @@ namespace UnityEngine
         {
             T component = new T { gameObject = this };
             components.Add(component);
-            Engine.Send(component, "Awake");
+            if (Engine.scene.Contains(this))
+            {
+                Engine.Send(component, "Awake");
+            }
             return component;
         }
 
