@@ -475,7 +475,6 @@ public class PlatformSpawnManager : MonoBehaviour {
         if (rotating)
         {
             Vector3 targetRotation = new Vector3(0, 0, next_rotation);
-            Vector3 currentRotation = new Vector3(transform.rotation.eulerAngles.x, 0, next_rotation);
 
             // Compares all three Euler angles, so any x or y tilt on the spawner keeps this from
             // reaching the target.

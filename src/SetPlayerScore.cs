@@ -31,8 +31,7 @@ public class SetPlayerScore : MonoBehaviour {
         {
 
             // Needs an object named MainCube carrying GetNextPlayerInfo, otherwise this throws.
-            GameObject PlayInstance = GameObject.Find("MainCube");
-            PlayInstance.GetComponent<GetNextPlayerInfo>().QueryScores();
+            GameObject.Find("MainCube").GetComponent<GetNextPlayerInfo>().QueryScores();
             Debug.Log("Find Next Highest Score");
 
         }
