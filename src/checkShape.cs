@@ -7,7 +7,7 @@ public class checkShape : MonoBehaviour
     {
         // Moves upward in world space at planeSpeed units per second, whatever the frame rate or
         // rotation.
-        transform.Translate(new Vector3(0, GameManager.gameManager. planeSpeed, 0) * Time.deltaTime, Space.World);
+        transform.Translate(new Vector3(0, GameManager.gameManager.planeSpeed, 0) * Time.deltaTime, Space.World);
     }
 
     private void OnCollisionEnter(Collision collision)
